@@ -1,0 +1,130 @@
+using UnityEngine.UI;
+using UnityEngine;
+
+public class colliderscriptlevel5p3 : MonoBehaviour
+{
+    public GameObject animationcamera;
+    public GameObject maincamera;
+    public GameObject animationObj;
+    public GameObject truck;
+    public GameObject collidercube;
+    public GameObject point3;
+    public GameObject trashcan;
+    public GameObject levelcomplete;
+    public GameObject missioncontrolls;
+
+    public missioncomplete missionComplete;
+    public GameObject fillimg;
+    public colliderscriptllevel5p4 level5p4;
+    public RCCCarControllerV2 steeringwheel;
+
+    bool check;
+
+    public Material[] materials;
+    public GameObject truckBody;
+    public GameObject pickupbtn;
+
+
+
+    // Use this for initialization
+    void Start()
+    {
+
+
+
+
+
+        PlayerPrefs.SetInt("garbagecollelv5p3", 0);
+        PlayerPrefs.SetInt("fillimage", 1);
+        truckslection();
+
+    }
+
+    private void Update()
+    {
+        if (pickupgarbage.checkanimation)
+        {
+
+            if (PlayerPrefs.GetInt("pickuptrash") == 1)
+            {
+                collidercube.SetActive(false);
+                Invoke("pickupanimation", 3f);
+
+            }
+
+            pickupgarbage.checkanimation = false;
+
+        }
+
+
+
+    }
+
+    public void truckslection()
+    {
+        int Q = PlayerPrefs.GetInt("truckcolor", 0);
+        truckBody.GetComponent<Renderer>().materials[0].CopyPropertiesFromMaterial(materials[PlayerPrefs.GetInt("truckcolor", 0)]);
+        truckBody.GetComponent<Renderer>().materials[1].CopyPropertiesFromMaterial(materials[PlayerPrefs.GetInt("truckcolor", 0)]);
+    }
+
+    void OnTriggerEnter(Collider other)
+    {
+        if (other.gameObject.tag == "Level5p3")
+        {
+
+            Destroy(this.gameObject);
+        }
+        pickupbtn.SetActive(true);
+    }
+
+    public void pickupanimation()
+    {
+        fillimg.SetActive(false);
+        trashcan.SetActive(false);
+        maincamera.SetActive(false);
+        levelcomplete.SetActive(false);
+        missioncontrolls.SetActive(false);
+        truck.SetActive(true);
+        animationcamera.SetActive(true);
+        animationObj = GameObject.Find("Animation-l5p3");
+        animationObj.GetComponent<Animation>().Play("Take 001");
+        print("animation start");
+        PlayerPrefs.SetInt("garbagecollelv5p3", 1);
+        PlayerPrefs.SetInt("level5 point3 is active", 0);
+        PlayerPrefs.SetInt("level5 point4 is active", 1);
+        Invoke("maincamerainvoke", 11f);
+        Invoke("trashcans", 11f);
+
+    }
+
+
+    public void maincamerainvoke()
+    {
+        if (PlayerPrefs.GetInt("steeringoff") == 0)
+        {
+            steeringwheel.steeringWheelControl = false;
+            print("steeringcontrols onnnnnnnn");
+        }
+        else
+        {
+            steeringwheel.steeringWheelControl = true;
+            print("steeringcontrols offffff");
+
+        }
+        maincamera.SetActive(true);
+        missioncontrolls.SetActive(true);
+        Invoke("collider", 1f);
+    }
+
+    public void collider()
+    {
+        collidercube.SetActive(false);
+        point3.SetActive(false);
+        level5p4.point4.SetActive(true);
+    }
+
+    public void trashcans()
+    {
+        trashcan.SetActive(true);
+    }
+}
