@@ -79,8 +79,8 @@ namespace UnityEngine
 
         static void remove(Object obj)
         {
-            GameObject go = obj as GameObject;
-            if (go != null)
+            if (obj.destroyed) return;
+            if (obj is GameObject go)
             {
                 foreach (GameObject child in objects.Where(o => o.transform.parent == go.transform).ToList()) remove(child);
                 objects.Remove(go);
