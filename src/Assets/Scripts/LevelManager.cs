@@ -273,7 +273,7 @@ public class LevelManager : MonoBehaviour {
 
     public void extratime()
     {
-
+        AdsManager.Instance.ShowRewardedUnityADS();
     }
 
     public void rewardsuccess()

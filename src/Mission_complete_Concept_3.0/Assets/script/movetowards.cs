@@ -46,8 +46,6 @@ public class movetowards : MonoBehaviour
 
 		if(Input.GetKeyDown(KeyCode.U))
 			{
-			abc.GetComponent<Renderer>().materials[0].CopyPropertiesFromMaterial(Mymaterials[arraypos]);
-			abc.GetComponent<Renderer>().materials[1].CopyPropertiesFromMaterial(Mymaterials[arraypos]);
 				if (arraypos == maxmaterials) 
 				{
 					arraypos = 0;
@@ -56,6 +54,8 @@ public class movetowards : MonoBehaviour
 				{
 					arraypos++;
 				}
+			abc.GetComponent<Renderer>().materials[0].CopyPropertiesFromMaterial(Mymaterials[arraypos]);
+			abc.GetComponent<Renderer>().materials[1].CopyPropertiesFromMaterial(Mymaterials[arraypos]);
 
 			}
 		    }
@@ -87,6 +87,12 @@ public class movetowards : MonoBehaviour
 			transform.position = playerpos;
 			print (arrayindex + "truck active");
 		}
+	}
+
+	public void playbtn()
+	{
+		PlayerPrefs.SetInt("truckcolor", arraypos);
+		Application.LoadLevel("gameplay");
 	}
 
 }
