@@ -24,7 +24,7 @@ namespace UnityEngine
         // Everything back to a fresh start: no objects, no saved values, time running.
         public static void Reset()
         {
-            foreach (GameObject o in objects) o.destroyed = true;
+            foreach (Object o in objects.SelectMany(o => o.components.Prepend<Object>(o))) o.destroyed = true;
             objects.Clear(); kept.Clear(); toDestroy.Clear(); invokes.Clear(); scenes.Clear();
             prefs.Clear(); log.Clear(); pressed.Clear(); keysDown.Clear();
             quit = false; pendingScene = -1; clock = 0;
