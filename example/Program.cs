@@ -73,7 +73,7 @@ public static class Program
         foreach (var o in now.objects)
             if (before.objects.TryGetValue(o.Key, out bool was) && was != o.Value) Console.WriteLine("  " + (o.Value ? "on: " : "off: ") + o.Key.name);
         foreach (var t in now.texts)
-            if (!before.texts.TryGetValue(t.Key, out string was) || was != t.Value) Console.WriteLine("  text " + t.Key.gameObject.name + ": " + t.Value);
+            if (before.texts.TryGetValue(t.Key, out string was) ? was != t.Value : t.Value != "") Console.WriteLine("  text " + t.Key.gameObject.name + ": " + t.Value);
         foreach (var r in now.colours)
             if (!before.colours.TryGetValue(r.Key, out string was) || was != r.Value) Console.WriteLine("  colour " + r.Key.name + ": " + r.Value);
         foreach (var p in now.prefs)

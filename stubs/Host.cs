@@ -43,8 +43,8 @@ namespace UnityEngine
             clock += Time.deltaTime;
             foreach (MonoBehaviour b in behaviours().Where(b => !b.awoken)) { b.awoken = true; call(b, "Awake"); }
             foreach (MonoBehaviour b in behaviours().Where(b => b.awoken && b.enabled && !b.started)) { b.started = true; call(b, "Start"); }
-            foreach (MonoBehaviour b in behaviours().Where(b => b.enabled && b.started))
-                if (b.gameObject.activeInHierarchy && !toDestroy.Contains(b) && !toDestroy.Contains(b.gameObject)) call(b, "Update");
+            foreach (MonoBehaviour b in behaviours().Where(b => b.enabled && b.started && !toDestroy.Contains(b) && !toDestroy.Contains(b.gameObject)))
+                call(b, "Update");
             while (true)
             {
                 var due = invokes.Where(i => i.due <= clock + 1e-4).OrderBy(i => i.due).FirstOrDefault();
