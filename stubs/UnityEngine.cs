@@ -12,6 +12,7 @@ namespace UnityEngine
 
         public static void Destroy(Object obj) { Host.destroy(obj); }
         public static void DontDestroyOnLoad(Object target) { Host.keep(target); }
+        public static T FindObjectOfType<T>() where T : Object { return Host.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.GetComponents<T>()).FirstOrDefault(); }
 
         // As in Unity, a destroyed object compares equal to null.
         public static bool operator ==(Object a, Object b)

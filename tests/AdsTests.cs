@@ -83,7 +83,7 @@ public class AdsTests
         Host.log.Clear();
         ads.HandleRewardBasedVideoClosed(null, null);
         Assert.True(logged("AdMob rewarded video loaded: video-id"));
-        Assert.True(logged("HandleRewardBasedVideoLoaded event received."));
+        Assert.Single(Host.log, l => l == "HandleRewardBasedVideoLoaded event received.");
     }
 
     [Fact]

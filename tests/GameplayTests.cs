@@ -202,6 +202,7 @@ public class GameplayTests
     {
         toLevel(1);
         LevelManager first = script<LevelManager>();
+        Assert.Same(script<missioncomplete>(), missioncomplete.Instance);
         Play.tap("missioncomplete", "nextlevel");
         Assert.Equal("gameplay", Application.loadedLevelName);
         Play.tap("missioncomplete", "restart");

@@ -27,6 +27,7 @@ public class MenuTests
     [Fact]
     public void SettingsPanelOpensAndCloses()
     {
+        Assert.Same(script<MainMenuScript>(), MainMenuScript.Instance);
         Play.tap("MainMenuScript", "setting");
         Assert.True(on("settingpanel"));
         Assert.True(obj("settingpanel").GetComponent<Animator>().enabled);
@@ -80,6 +81,7 @@ public class LevelSelectionTests
         Assert.True(on("lock2"));
         Assert.False(on("lock3"));
         Assert.True(on("lock8"));
+        Assert.Same(script<levelselection>(), levelselection.Instance);
         Play.key(KeyCode.Escape);
         Assert.Equal("Mainmenu", Application.loadedLevelName);
         Play.tap("MainMenuScript", "playbtn");

@@ -79,6 +79,7 @@ public class colliderscriptlevel5p3 : MonoBehaviour
 
     public void pickupanimation()
     {
+        steeringwheel.steeringWheelControl = false;
         fillimg.SetActive(false);
         trashcan.SetActive(false);
         maincamera.SetActive(false);
@@ -111,6 +112,7 @@ public class colliderscriptlevel5p3 : MonoBehaviour
             print("steeringcontrols offffff");
 
         }
+        animationcamera.SetActive(false);
         maincamera.SetActive(true);
         missioncontrolls.SetActive(true);
         Invoke("collider", 1f);

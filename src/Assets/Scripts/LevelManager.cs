@@ -59,7 +59,7 @@ public class LevelManager : MonoBehaviour {
 	public static LevelManager Instance {
 		get {
 			if (instance == null) {
-				instance = new LevelManager();
+				instance = FindObjectOfType<LevelManager>();
 			}
 			return instance;
 

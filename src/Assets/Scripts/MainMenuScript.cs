@@ -82,7 +82,7 @@ public class MainMenuScript : MonoBehaviour {
 	public static MainMenuScript Instance{
 		get {
 			if(instance == null){
-				instance = new MainMenuScript();
+				instance = FindObjectOfType<MainMenuScript>();
 			}
 			return instance;
 		}

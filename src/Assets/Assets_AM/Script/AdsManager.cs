@@ -485,7 +485,7 @@ public class AdsManager : MonoBehaviour
 	public void HandleRewardBasedVideoClosed (object sender, EventArgs args)
 	{
 		Debug.Log ("HandleRewardBasedVideoClosed event received");
-		RequestRewardBasedVideo (rewardedVideoID);
+		rewardBasedVideo.LoadAd (createAdRequest (), rewardedVideoID);
 	}
 	
 	public void HandleRewardBasedVideoRewarded (object sender, Reward args)

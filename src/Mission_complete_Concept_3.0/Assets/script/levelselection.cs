@@ -84,7 +84,7 @@ public class levelselection : MonoBehaviour {
 			
 			if (instance == null) 
 			{
-				instance = new levelselection ();
+				instance = FindObjectOfType<levelselection> ();
 			}
 			return instance;
 		}

@@ -27,7 +27,7 @@ public class missioncomplete : MonoBehaviour
 
             if (instance == null)
             {
-                instance = new missioncomplete();
+                instance = FindObjectOfType<missioncomplete>();
             }
             return instance;
         }
