@@ -47,8 +47,6 @@ public class colliderscriptl2p2 : MonoBehaviour
 
     public void truckslection()
     {
-        int a;
-        a = PlayerPrefs.GetInt("truckcolor", 0);
         truckBody.GetComponent<Renderer>().materials[0].CopyPropertiesFromMaterial(materials[PlayerPrefs.GetInt("truckcolor", 0)]);
         truckBody.GetComponent<Renderer>().materials[1].CopyPropertiesFromMaterial(materials[PlayerPrefs.GetInt("truckcolor", 0)]);
     }

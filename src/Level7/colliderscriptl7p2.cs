@@ -62,7 +62,6 @@ public class colliderscriptl8p2 : MonoBehaviour
 
     public void truckslection()
     {
-        int Q = PlayerPrefs.GetInt("truckcolor", 0);
         truckBody.GetComponent<Renderer>().materials[0].CopyPropertiesFromMaterial(materials[PlayerPrefs.GetInt("truckcolor", 0)]);
         truckBody.GetComponent<Renderer>().materials[1].CopyPropertiesFromMaterial(materials[PlayerPrefs.GetInt("truckcolor", 0)]);
     }

@@ -265,7 +265,6 @@ public class LevelManager : MonoBehaviour {
 
     public void truckslection()
     {
-        int irr = PlayerPrefs.GetInt("truckcolor", 0);
         truckBody.GetComponent<Renderer>().materials[0].CopyPropertiesFromMaterial(materials[PlayerPrefs.GetInt("truckcolor", 0)]);
         truckBody.GetComponent<Renderer>().materials[1].CopyPropertiesFromMaterial(materials[PlayerPrefs.GetInt("truckcolor", 0)]);
 

@@ -50,7 +50,6 @@ public class colliderscriptllevel5p4 : MonoBehaviour
 
     public void truckslection()
     {
-        int selectedTruck = PlayerPrefs.GetInt("truckcolor");
         truckBody.GetComponent<Renderer>().materials[0].CopyPropertiesFromMaterial(materials[PlayerPrefs.GetInt("truckcolor",0)]);
         truckBody.GetComponent<Renderer>().materials[1].CopyPropertiesFromMaterial(materials[PlayerPrefs.GetInt("truckcolor",0)]);
     }   
