@@ -130,8 +130,6 @@ public class AdsManager : MonoBehaviour
 
 	public  void RequestRewardBasedVideo (string rewardedID)
 	{
-		this.rewardBasedVideo = RewardBasedVideoAd.Instance;
-		string adUnitId = rewardedID;
 		rewardedVideoID = rewardedID;
 		rewardBasedVideo = RewardBasedVideoAd.Instance;
 
@@ -143,7 +141,7 @@ public class AdsManager : MonoBehaviour
 		rewardBasedVideo.OnAdClosed += HandleRewardBasedVideoClosed;
 		rewardBasedVideo.OnAdLeavingApplication += HandleRewardBasedVideoLeftApplication;
 
-		rewardBasedVideo.LoadAd (createAdRequest (), adUnitId);
+		rewardBasedVideo.LoadAd (createAdRequest (), rewardedID);
 	}
 
 	private AdRequest createAdRequest ()
@@ -287,8 +285,7 @@ public class AdsManager : MonoBehaviour
 	/// <param name="interstitialID">Interstitial I.</param>
 	public void initAdmobInterstitial (string interstitialID)
 	{
-		string admobInterstitial = interstitialID;
-		interstitial = new InterstitialAd (admobInterstitial);
+		interstitial = new InterstitialAd (interstitialID);
 		AdRequest request = new AdRequest.Builder ().Build ();
 		interstitial.LoadAd (request);
 	}
